@@ -84,6 +84,7 @@ public class CockpitTests
 		airplane.radarCamera = new GameObject("Radar Camera").transform;
 		Plane(25, 20, 100);
 		GameObject nearest = Plane(0, 20, 100).gameObject;
+		Plane(-25, 20, 100);
 		Frames(1);
 		Assert.Null(airplane.LockedPlane);
 		Frames(1);
