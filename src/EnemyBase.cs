@@ -20,8 +20,8 @@ public class EnemyBase : MonoBehaviour
 	public virtual void Init()
 	{
 		// Needs a scene object named "Radar" to parent the map point.
-		MapPoint = (GameObject)(Instantiate((Object)MapPointPrefab));
-		MapPoint.transform.parent = GameObject.Find(("Radar")).transform;
+		MapPoint = (GameObject)Instantiate(MapPointPrefab);
+		MapPoint.transform.parent = GameObject.Find("Radar").transform;
 		MapPoint.transform.localPosition = new Vector3(0f, MapPointY, 0f);
 		// Local Y sets the height under Radar; world x and z then follow the enemy.
 		MapPoint.transform.position = new Vector3(transform.position.x, MapPoint.transform.position.y, transform.position.z);
@@ -35,6 +35,6 @@ public class EnemyBase : MonoBehaviour
 
 	public virtual void killPointOnMap()
 	{
-		Destroy((Object)MapPoint);
+		Destroy(MapPoint);
 	}
 }

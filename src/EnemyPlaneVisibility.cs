@@ -56,8 +56,8 @@ public class EnemyPlaneVisibility : MonoBehaviour
 
 	public virtual GameObject GetPlayerObject()
 	{
-		if ((Object)Player == (Object)null)
-			Player = GameObject.FindGameObjectWithTag(("Player"));
+		if (Player == null)
+			Player = GameObject.FindGameObjectWithTag("Player");
 		return Player;
 	}
 
@@ -69,8 +69,8 @@ public class EnemyPlaneVisibility : MonoBehaviour
 			Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			// GUI y counts from the top; screen points count from the bottom.
 			screenPos.y = Screen.height - screenPos.y;
-			if (!(bool)aTexture)
-				Debug.LogError(("Assign a Texture in the inspector."));
+			if (!aTexture)
+				Debug.LogError("Assign a Texture in the inspector.");
 			else
 				GUI.DrawTexture(new Rect(screenPos.x - 100f, screenPos.y - 100f, 200f, 200f), aTexture, ScaleMode.StretchToFill, true, 10f);
 		}

@@ -27,8 +27,8 @@ public class TypingTextTwo : MonoBehaviour
 		for (; index < count; index++)
 		{
 			// Appends to existing text, so any starting text stays as a prefix.
-			guiText.text += (char)(letters[index]);
-			if ((bool)sound)
+			guiText.text += letters[index];
+			if (sound)
 				audio.PlayOneShot(sound);
 			// One letter per letterPause; 0.01 s means at most one letter per frame.
 			yield return new WaitForSeconds(letterPause);

@@ -24,12 +24,12 @@ public class moveairplane : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if ((Object)LockedPlane != (Object)null)
+		if (LockedPlane != null)
 		{
 			Vector3 screenPos = Camera.main.WorldToScreenPoint(LockedPlane.transform.position);
 			screenPos.y = Screen.height - screenPos.y;
-			if (!(bool)lockTexture)
-				Debug.LogError(("Assign a Texture in the inspector."));
+			if (!lockTexture)
+				Debug.LogError("Assign a Texture in the inspector.");
 			else
 				GUI.DrawTexture(new Rect(screenPos.x - 125f, screenPos.y - 125f, 250f, 250f), lockTexture, ScaleMode.StretchToFill, true, 10f);
 		}
@@ -39,7 +39,7 @@ public class moveairplane : MonoBehaviour
 	{
 		bool expected = true;
 		GameObject[] objectives =  null;
-		objectives = GameObject.FindGameObjectsWithTag(("Objective"));
+		objectives = GameObject.FindGameObjectsWithTag("Objective");
 		// Starts above any Vector3.Angle result (max 180), so the first candidate always wins.
 		float smallestAngle = 360;
 		int lockedIndex =  -1;
@@ -56,7 +56,7 @@ public class moveairplane : MonoBehaviour
 			}
 		}
 		if (lockedIndex != -1)
-			LockedPlane = (GameObject)(objectives[lockedIndex]);
+			LockedPlane = objectives[lockedIndex];
 		else
 			LockedPlane = null;
 	}
@@ -66,7 +66,7 @@ public class moveairplane : MonoBehaviour
 		if (Time.timeScale == 0)
 			return;
 		cPos = transform.position + new Vector3(0f, normalHeight, 0f);
-		if ((Object)radar != (Object)null)
+		if (radar != null)
 		{
 			// Radar follows x and z at the fixed world height normalHeight.
 			radar.position = new Vector3(cPos.x, normalHeight, cPos.z);
