@@ -26,7 +26,6 @@ public class EnemyPlaneVisibility : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool expected = true;
 		// While paused, last frame's visibility and lock state are kept.
 		if (Time.timeScale == 0)
 			return;
@@ -34,7 +33,7 @@ public class EnemyPlaneVisibility : MonoBehaviour
 		// Reset every frame so an out-of-view or distant plane keeps no old angle or lock.
 		angleBetweenPlayer = 360;
 		FuckIMInsideLock = false;
-		if (isPlaneVisible == expected)
+		if (isPlaneVisible)
 		{
 			float distance = Vector3.Distance(GetPlayerObject().transform.position, transform.position);
 			// Only planes closer than MinVisibillityDistance (default 1000) get a marker.
@@ -63,8 +62,7 @@ public class EnemyPlaneVisibility : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool expected = true;
-		if (isPlaneVisible == expected)
+		if (isPlaneVisible)
 		{
 			Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			// GUI y counts from the top; screen points count from the bottom.

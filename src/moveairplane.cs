@@ -37,9 +37,7 @@ public class moveairplane : MonoBehaviour
 
 	public virtual void RefreshLockedEnemyPlane()
 	{
-		bool expected = true;
-		GameObject[] objectives =  null;
-		objectives = GameObject.FindGameObjectsWithTag("Objective");
+		GameObject[] objectives = GameObject.FindGameObjectsWithTag("Objective");
 		// Starts above any Vector3.Angle result (max 180), so the first candidate always wins.
 		float smallestAngle = 360;
 		int lockedIndex =  -1;
@@ -49,7 +47,7 @@ public class moveairplane : MonoBehaviour
 			// Every "Objective" object must carry EnemyPlaneVisibility.
 			EnemyPlaneVisibility visibility = (EnemyPlaneVisibility)(objective.GetComponent(typeof(EnemyPlaneVisibility)));
 			// Strict less-than: on equal angles the earlier object keeps the lock.
-			if (visibility.FuckIMInsideLock == expected && !(visibility.angleBetweenPlayer >= smallestAngle))
+			if (visibility.FuckIMInsideLock && !(visibility.angleBetweenPlayer >= smallestAngle))
 			{
 				smallestAngle = visibility.angleBetweenPlayer;
 				lockedIndex = index;
